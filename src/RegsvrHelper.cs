@@ -23,6 +23,7 @@ namespace AutoDWF.NET.Util
             // The process is started and not waited on, so registration may still be running when
             // this returns.
             exe.Start();
+            exe.Dispose();  //释放进程句柄
         }
 
         /// <summary>
@@ -41,6 +42,7 @@ namespace AutoDWF.NET.Util
                 exe.StartInfo.RedirectStandardError = true;  //重定向错误输出
                 exe.StartInfo.CreateNoWindow = true;  //不显示窗
                 exe.Start();
+                exe.Dispose();  //释放进程句柄
             }
         }
 

@@ -1,6 +1,7 @@
 /* Stand-in for Windows' user32.dll: an in-process table of windows (class name, text, parent,
    window procedure). FindWindow, FindWindowEx, GetClassName, GetWindowText, EnumChildWindows and
-   SendMessage work on it; CreateWindow and DestroyWindow serve the AutoDWF tool stand-in.
+   SendMessage (WM_SETTEXT, WM_GETTEXT and WM_GETTEXTLENGTH act on the text) work on it;
+   CreateWindow and DestroyWindow serve the AutoDWF tool stand-in.
    A handle is the window's index in the table; 0 means no window. */
 #include <stdint.h>
 #include <stdlib.h>
@@ -8,6 +9,7 @@
 
 #define WM_SETTEXT 0x0C
 #define WM_GETTEXT 0x0D
+#define WM_GETTEXTLENGTH 0x0E
 #define MAX_WINDOWS 64
 
 typedef intptr_t (*WNDPROC)(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam);
@@ -69,6 +71,7 @@ intptr_t SendMessage(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
         return 1;
     }
     if (msg == WM_GETTEXT) return copy(windows[hwnd].text, (char *)lParam, (int)wParam);
+    if (msg == WM_GETTEXTLENGTH) return (intptr_t)strlen(windows[hwnd].text);
     return windows[hwnd].proc ? windows[hwnd].proc(hwnd, msg, wParam, lParam) : 0;
 }
 

@@ -48,6 +48,16 @@ namespace AutoDWF.NET.Util.Tests
         }
 
         [Fact]
+        public void ALongLogIsKeptWholeWhenTheFinishLineIsAppended()
+        {
+            for (int i = 0; i < 600; i++)
+                ProcessHelper.ChildWindowProcess(AutoDWFTool.LogBox, 0);
+            var log = new StringBuilder(100000);
+            ProcessHelper.GetWindowText(AutoDWFTool.LogBox, log, log.Capacity);
+            Assert.Equal(600, log.ToString().Split(new[] { "发布已经完成。" }, StringSplitOptions.None).Length - 1);
+        }
+
+        [Fact]
         public void NothingIsSentWhenTheToolIsNotRunning()
         {
             AutoDWFTool.Stop();
