@@ -13,7 +13,7 @@ namespace AutoDWF.NET.Util.Tests
 
         static string TextOf(IntPtr hwnd)
         {
-            var sb = new StringBuilder(1000);
+            var sb = new StringBuilder(100000);
             ProcessHelper.GetWindowText(hwnd, sb, sb.Capacity);
             return sb.ToString();
         }
@@ -52,9 +52,7 @@ namespace AutoDWF.NET.Util.Tests
         {
             for (int i = 0; i < 600; i++)
                 ProcessHelper.ChildWindowProcess(AutoDWFTool.LogBox, 0);
-            var log = new StringBuilder(100000);
-            ProcessHelper.GetWindowText(AutoDWFTool.LogBox, log, log.Capacity);
-            Assert.Equal(600, log.ToString().Split(new[] { "发布已经完成。" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(600, TextOf(AutoDWFTool.LogBox).Split(new[] { "发布已经完成。" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]
